@@ -2,7 +2,7 @@ namespace RenmeRen
 {
     public class PelvodorIotHttpURL
     {
-        public static readonly string BASE_URL = "https://api.iotcloud.example";
+        public static readonly string BASE_URL = System.Environment.GetEnvironmentVariable("IOT_BASE_URL") ?? "https://api.iotcloud.example";
 
         public static readonly string LOGIN = BASE_URL + "/api/v1/sign_in";
         public static readonly string SIGN_UP = BASE_URL + "/api/v1/sign_up";
@@ -86,6 +86,6 @@ namespace RenmeRen
         /// <summary>
         /// 萤石云获取Token
         /// </summary>
-        public static readonly string GET_EZVIZTOKEN = "https://open.ys7.com/api/lapp/token/get";
+        public static readonly string GET_EZVIZTOKEN = (System.Environment.GetEnvironmentVariable("EZVIZ_BASE_URL") ?? "https://open.ys7.com") + "/api/lapp/token/get";
     }
 }

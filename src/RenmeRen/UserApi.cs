@@ -1,6 +1,5 @@
 using RenmeRen.bean;
 using RenmeRen.bean.request;
-using RenmeRen.bean.response;
 using Flurl;
 using Flurl.Http;
 using System;

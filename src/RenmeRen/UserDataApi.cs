@@ -5,7 +5,6 @@ using RenmeRen.Model;
 using RenmeRen.bean;
 using RenmeRen.bean.request;
 using Flurl.Http;
-using RenmeRen.bean.response;
 using Flurl;
 
 namespace RenmeRen
