@@ -76,7 +76,7 @@ namespace RenmeRen.Model
         public int enabled { get; set; }
         public int gid { get; set; }
         public string title { get; set; }
-        public string corn { get; set; }
+        public string cron { get; set; }
     }
 
     public class UpdateTask : AddTask

@@ -156,4 +156,108 @@ Api("load", b => Ok(T("groups").Select(group =>
     return new { gid = I(group["gid"]), uid = I(group["uid"]), name = S(group["name"]), auth = owner ? 0xFFFF : I(member["auth"]), deviceList = devices, hwList = hardware };
 }).Where(group => group != null).ToList()));
 
+// Standing in for the device, a command's value (v2: value, else action) is taken as reported.
+static bool Holds(double value, string condition, double limit) => condition switch
+{
+    ">" => value > limit, "<" => value < limit, "=" => value == limit,
+    ">=" => value >= limit, "<=" => value <= limit, "!=" => value != limit, _ => false,
+};
+double D(JsonNode n) => double.TryParse(S(n), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var d) ? d : 0;
+string Now() => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+void ControlRow(JsonNode uid, JsonObject device, JsonObject hardware, int action, string cmd)
+{
+    var user = Find("users", uid, "uid");
+    T("controls").Add(new JsonObject
+    {
+        ["userName"] = S(user?["name"]), ["tel"] = S(user?["tel"]), ["devName"] = S(device?["name"]), ["mac"] = S(device?["mac"]),
+        ["hwId"] = hardware == null ? null : I(hardware["id"]), ["hwName"] = S(hardware?["name"]), ["action"] = action, ["cmd"] = cmd,
+        ["ctime"] = Now(), ["rtime"] = Now(),
+    });
+}
+object Command(JsonNode b, JsonNode value)
+{
+    var hardware = Find("hardware", b["hwId"]);
+    if (hardware == null) return Fail("硬件不存在");
+    var device = Find("devices", hardware["devId"]);
+    ControlRow(b["uid"], device, hardware, I(value), b.ToJsonString());
+    T("data").Add(new JsonObject { ["hwId"] = I(hardware["id"]), ["devname"] = S(device?["name"]), ["name"] = S(hardware["name"]), ["time"] = Now(), ["value"] = S(value) });
+    foreach (var trigger in T("triggers").Where(t => S(t["hwId"]) == S(hardware["id"]) && Holds(D(value), S(t["condition"]), D(t["value"]))))
+        T("fired").Add(new JsonObject
+        {
+            ["title"] = S(trigger["title"]), ["ts"] = Now(), ["triggerId"] = I(trigger["id"]), ["devId"] = I(device?["id"]), ["hwId"] = I(hardware["id"]),
+            ["mac"] = S(device?["mac"]), ["addr"] = S(hardware["addr"]), ["hwValue"] = D(value), ["triggerValue"] = D(trigger["value"]),
+            ["alert"] = S(trigger["alert"]), ["alertEnabled"] = I(trigger["alertEnabled"]), ["actionEnabled"] = I(trigger["actionEnabled"]),
+            ["smsEnabled"] = I(trigger["smsEnabled"]), ["callEnabled"] = I(trigger["callEnabled"]), ["alertPhone"] = S(trigger["alertPhone"]),
+            ["hwName"] = S(hardware["name"]), ["uid"] = I(b["uid"]),
+        });
+    return Ok(value?.DeepClone());
+}
+Api("send_cmd", b => Command(b, b["value"]));
+Post("/api/v2/send_cmd", b => Command(b, b["value"] ?? b["action"]));
+Api("send_raw", b =>
+{
+    var device = Find("devices", b["devId"]);
+    if (device == null) return Fail("设备不存在");
+    ControlRow(b["uid"], device, null, 3, S(b["data"]));
+    return Ok(S(b["data"]));
+});
+
+// Timed tasks of a group.
+object BadCron(JsonNode b) => S(b["cron"]).Split(' ', StringSplitOptions.RemoveEmptyEntries).Length == 6 ? null : Fail("cron 应有六段");
+Api("task/list", b => Ok(T("tasks").Where(t => S(t["gid"]) == S(b["gid"])).ToList()));
+Api("task/add", b => BadCron(b) ?? Ok(Add("tasks", b.AsObject())));
+Api("task/update", b => BadCron(b) ?? Update("tasks", b));
+Api("task/delete", b => Delete("tasks", b["id"]));
+
+// Triggers and actions carry the fields of their hardware and its device.
+JsonObject Joined(JsonObject row)
+{
+    var hardware = Find("hardware", row["hwId"]);
+    var device = Find("devices", hardware?["devId"]);
+    row["hwName"] = S(hardware?["name"]);
+    row["hwAddr"] = S(hardware?["addr"]);
+    row["addr"] = S(hardware?["addr"]);
+    row["addr2"] = S(hardware?["addr2"]);
+    row["subType"] = I(hardware?["subType"]);
+    row["actionDelay"] = I(hardware?["actionDelay"]);
+    row["devId"] = I(hardware?["devId"]);
+    row["devName"] = S(device?["name"]);
+    row["mac"] = S(device?["mac"]);
+    return row;
+}
+Api("trigger/list_by_devids", b => Ok(T("triggers").Select(Joined).Where(t => b.AsArray().Any(id => S(id) == S(t["devId"]))).ToList()));
+Api("trigger/add", b => Ok(Joined(Add("triggers", b.AsObject()))));
+Api("trigger/update", b => Update("triggers", b));
+Api("trigger/delete", b => Delete("triggers", b["id"]));
+bool Given(JsonNode b, JsonObject row, string key) => b[key] == null || S(b[key]) == S(row[key]);
+Api("trigger/action/get", b => Ok(T("actions").Where(a => Given(b, a, "triggerId") && Given(b, a, "taskId")).Select(Joined).ToList()));
+Api("trigger/action/add", b => Find("hardware", b["hwId"]) == null ? Fail("硬件不存在") : Ok(Joined(Add("actions", b.AsObject()))));
+Api("trigger/action/update", b => b["hwId"] != null && Find("hardware", b["hwId"]) == null ? Fail("硬件不存在") : Update("actions", b));
+Api("trigger/action/delete", b => Delete("actions", b["id"]));
+
+// History, numbered from 1, of the given hardware or of all.
+object History(string table, JsonNode b)
+{
+    var rows = T(table).Where(r => Given(b, r, "hwId")).ToList();
+    for (var i = 0; i < rows.Count; i++) rows[i]["index"] = i + 1;
+    return Ok(rows);
+}
+Api("trigger/history", b => History("fired", b));
+Api("control/history", b => History("controls", b));
+Post("/history/v1/get", b => History("data", b));
+
+// App versions, from app_versions.json beside the program.
+var versions = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "app_versions.json"))).AsArray();
+Api("app_version", b => versions.FirstOrDefault(v => S(v["product"]) == S(b["product"]) && S(v["platform"]) == S(b["platform"])) is JsonNode v ? Ok(v) : Fail("没有这个产品"));
+
+// Ezviz: the cloud's token, the accounts of a group, and the Ezviz open platform's own token.
+object Token() => new { accessToken = Guid.NewGuid().ToString("N"), expireTime = DateTimeOffset.UtcNow.AddDays(7).ToUnixTimeMilliseconds() };
+Api("ezviz/get_access_token", b => Ok(Token()));
+Api("camera/platform/list_account", b => Ok(T("accounts").Where(a => S(a["gid"]) == S(b["gid"])).ToList()));
+Api("camera/platform/add_account", b => Ok(Add("accounts", b.AsObject())));
+Api("camera/platform/del_account", b => Delete("accounts", b["id"]));
+Post("/api/lapp/token/get", b => S(b["appKey"]) == "" || S(b["appSecret"]) == ""
+    ? new { code = "10001", msg = "appKey 或 appSecret 为空" }
+    : new { code = "200", msg = "操作成功", data = Token() });
+
 app.Run();
