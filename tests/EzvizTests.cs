@@ -33,7 +33,7 @@ namespace RenmeRen.Tests
             Assert.Equal(new[] { "后门" }, (await EzvizApi.GetEzvizAppcountAsync(gid)).data.Select(a => a.alias));
         }
 
-        // J18: the Ezviz platform's token and the cloud's
+        // J18: the Ezviz platform's token (its key and secret sent as a form) and the cloud's
         [Fact]
         public async Task TokensFromEzvizAndTheCloud()
         {

@@ -38,7 +38,7 @@ namespace RenmeRen
             EzvizResponse<EzvizToken> result = null;
             try
             {
-                result = await PelvodorIotHttpURL.GET_EZVIZTOKEN.WithHeaders(new { Content_Type= "application/x-www-form-urlencoded" }).PostJsonAsync(data).ReceiveJson<EzvizResponse<EzvizToken>>();
+                result = await PelvodorIotHttpURL.GET_EZVIZTOKEN.WithHeaders(new { Content_Type= "application/x-www-form-urlencoded" }).PostUrlEncodedAsync(data).ReceiveJson<EzvizResponse<EzvizToken>>();
             }
             catch (Exception e)
             {

@@ -35,11 +35,18 @@ object Update(string table, JsonNode body)
 object Delete(string table, JsonNode id, string key = "id") =>
     T(table).RemoveAll(r => S(r[key]) == S(id)) > 0 ? Ok(null) : NoSuch();
 
-// Each body is read as JSON whatever its Content-Type; the store is used by one call at a time.
+// A form body (the Ezviz token call) is read as a form, any other as JSON; the store is used by
+// one call at a time.
 void Post(string path, Func<JsonNode, object> handle) => app.MapPost(path, async (HttpRequest request) =>
 {
-    var text = await new StreamReader(request.Body).ReadToEndAsync();
-    var body = string.IsNullOrWhiteSpace(text) ? new JsonObject() : JsonNode.Parse(text);
+    JsonNode body = new JsonObject();
+    if (request.HasFormContentType)
+        foreach (var (key, value) in await request.ReadFormAsync()) body[key] = value.ToString();
+    else
+    {
+        var text = await new StreamReader(request.Body).ReadToEndAsync();
+        if (!string.IsNullOrWhiteSpace(text)) body = JsonNode.Parse(text);
+    }
     lock (tables) return Results.Text(JsonSerializer.Serialize(handle(body)), "application/json");
 });
 void Api(string name, Func<JsonNode, object> handle) => Post("/api/v1/" + name, handle);
