@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using RenmeRen.bean;
+using RenmeRen.bean.request;
 
 namespace RenmeRen.Model
 {
@@ -177,7 +178,7 @@ namespace RenmeRen.bean.request
         {
             this.uid = uid;
             this.hwId = hwId;
-            this.action = 3;
+            this.action = ActionType.FORWARD;
             this.data = data;
         }
     }
@@ -337,7 +338,7 @@ namespace RenmeRen.bean
         public int action
         {
             get { return _action;}
-            set { _action = value; if (value == 0) TextAction = "关闭"; else if (value == 1) TextAction = "打开"; else if (value == 2) TextAction = "停止"; }
+            set { _action = value; if (value == ControlParams.ActionType.OFF) TextAction = "关闭"; else if (value == ControlParams.ActionType.ON) TextAction = "打开"; else if (value == ControlParams.ActionType.STOP) TextAction = "停止"; }
         }
 
         public string TextAction { get; set; }
@@ -585,7 +586,7 @@ namespace RenmeRen.bean
         public int type
         {
             get { return _type; }
-            set { _type = value;if (value == 1)_type1 = "继电器"; else if (value == 2) _type1 = "开关量"; else if (value == 3) _type1 = "模拟量";  }
+            set { _type = value;if (value == HardwareType.RELAY)_type1 = "继电器"; else if (value == HardwareType.RELAY_STATE) _type1 = "开关量"; else if (value == HardwareType.DIGITAL_VALUE) _type1 = "模拟量";  }
         }
 
         public int devId
@@ -621,7 +622,7 @@ namespace RenmeRen.bean
         public int? subType
         {
             get { return _subtype; }
-            set { _subtype = value;if (value == 1) _subtype1 = "普通继电器";  else if (value == 2) _subtype1 = "点动继电器";else if (value == 3) _subtype1 = "延时继电器"; else if (value == 4) _subtype1 = "互锁继电器"; }
+            set { _subtype = value;if (value == HardwareType.SUB_TYPE_RELAY_COMMON) _subtype1 = "普通继电器";  else if (value == HardwareType.SUB_TYPE_RELAY_TRIGGER) _subtype1 = "点动继电器";else if (value == HardwareType.SUB_TYPE_RELAY_DELAY) _subtype1 = "延时继电器"; else if (value == HardwareType.SUB_TYPE_RELAY_COMBINED) _subtype1 = "互锁继电器"; }
         }
 
         int? _actiondelay = 0;
