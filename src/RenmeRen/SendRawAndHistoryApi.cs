@@ -1,6 +1,7 @@
 using RenmeRen.bean;
 using Flurl.Http;
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -15,7 +16,7 @@ namespace RenmeRen
     {
         public async static Task<ApiResponse<string>> SendRawAsync(object data)
         {
-            ApiResponse<String> resp = null; ;
+            ApiResponse<String> resp = null;
             try
             {
                 resp = await PelvodorIotHttpURL.SEND_RAW.PostJsonAsync(data).ReceiveJson<ApiResponse<String>>();
@@ -38,16 +39,16 @@ namespace RenmeRen
 		/// <summary>
 		/// 获取触发历史记录
 		/// </summary>
-		public async static Task<ApiResponse<System.Collections.Generic.List<TriggerHistory>>> GetTriggerHistoryAsync(object data)
+		public async static Task<ApiResponse<List<TriggerHistory>>> GetTriggerHistoryAsync(object data)
         {
-			ApiResponse<System.Collections.Generic.List<TriggerHistory>> resp = null; ;
+			ApiResponse<List<TriggerHistory>> resp = null;
 			try
 			{
-				resp = await PelvodorIotHttpURL.TRIGGER_HISTORY.PostJsonAsync(data).ReceiveJson<ApiResponse<System.Collections.Generic.List<TriggerHistory>>>();
+				resp = await PelvodorIotHttpURL.TRIGGER_HISTORY.PostJsonAsync(data).ReceiveJson<ApiResponse<List<TriggerHistory>>>();
 			}
 			catch (Exception e)
 			{
-				resp = new ApiResponse<System.Collections.Generic.List<TriggerHistory>>();
+				resp = new ApiResponse<List<TriggerHistory>>();
 				resp.message = e.Message;
 				resp.e = e;
 				resp.result = -1;
@@ -59,16 +60,16 @@ namespace RenmeRen
 		/// <summary>
 		/// 获取操作历史记录
 		/// </summary>
-		public async static Task<ApiResponse<System.Collections.Generic.List<ControlHistory>>> GetControlHistoryAsync(object data)
+		public async static Task<ApiResponse<List<ControlHistory>>> GetControlHistoryAsync(object data)
 		{
-			ApiResponse<System.Collections.Generic.List<ControlHistory>> resp = null; ;
+			ApiResponse<List<ControlHistory>> resp = null;
 			try
 			{
-				resp = await PelvodorIotHttpURL.CONTROL_HISTORY.PostJsonAsync(data).ReceiveJson<ApiResponse<System.Collections.Generic.List<ControlHistory>>>();
+				resp = await PelvodorIotHttpURL.CONTROL_HISTORY.PostJsonAsync(data).ReceiveJson<ApiResponse<List<ControlHistory>>>();
 			}
 			catch (Exception e)
 			{
-				resp = new ApiResponse<System.Collections.Generic.List<ControlHistory>>();
+				resp = new ApiResponse<List<ControlHistory>>();
 				resp.message = e.Message;
 				resp.e = e;
 				resp.result = -1;
@@ -82,7 +83,7 @@ namespace RenmeRen
 		/// </summary>
 		public async static Task<ApiResponse<Object>> GetdataHistoryAsync(object data)
 		{
-			ApiResponse<object> resp = null; ;
+			ApiResponse<object> resp = null;
 			try
 			{
 				resp = await PelvodorIotHttpURL.DATA_HISTORY.PostJsonAsync(data).ReceiveJson<ApiResponse<Object>>();

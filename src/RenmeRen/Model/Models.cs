@@ -797,12 +797,12 @@ namespace RenmeRen.bean
 
         public string TextEnabled { get; set; }
 
-        private string GetTime(string corn)
+        private string GetTime(string cronExpression)
         {
             try
             {
                 string result = "";
-                string[] cron = corn.Split(' ');
+                string[] cron = cronExpression.Split(' ');
                 if (cron[4] == "*")
                 {
                     result += "每月 ";
