@@ -19,7 +19,7 @@ namespace RenmeRen.Tests
             return (user, (await UserDataApi.LoadData(user.uid)).data.Single().hwList.Single());
         }
 
-        // J10: the three ways to command hardware reach the cloud and are kept in the control history
+        // The three ways to command hardware reach the cloud and are kept in the control history
         [Fact]
         public async Task CommandsAreSentAndKept()
         {
@@ -33,7 +33,6 @@ namespace RenmeRen.Tests
             Assert.All(rows, r => Assert.Equal((user.name, user.tel, "水泵", "网关", hw.mac), (r.userName, r.tel, r.hwName, r.devName, r.mac)));
         }
 
-        // J11
         [Fact]
         public async Task RawDataIsEchoed()
         {
@@ -44,7 +43,7 @@ namespace RenmeRen.Tests
             Assert.Equal(-1, (await SendRawApi.SendRawAsync(new { devId = hw.devId + 1000, data = "00" })).result);
         }
 
-        // J15: a value that meets a trigger's condition fires it, one that does not fires none
+        // A value that meets a trigger's condition fires it, one that does not fires none
         [Fact]
         public async Task HistoryKeepsTriggersFiredAndDataReported()
         {

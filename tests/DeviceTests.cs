@@ -8,7 +8,7 @@ namespace RenmeRen.Tests
 {
     public class DeviceTests
     {
-        // J5: the groups come with devices and hardware, and the models compute their texts
+        // The groups come with devices and hardware, and the models compute their texts
         [Fact]
         public async Task LoadDataGivesGroupsWithDevicesAndHardware()
         {
@@ -32,7 +32,6 @@ namespace RenmeRen.Tests
             Assert.Equal("网关", group.hwList[0].devname);
         }
 
-        // J8
         [Fact]
         public async Task DevicesAreAddedUpdatedAndDeleted()
         {
@@ -48,7 +47,7 @@ namespace RenmeRen.Tests
             Assert.Equal((second, "二号", "X2"), (device.id, device.name, device.model));
         }
 
-        // J9: HwSortAsync sets the order that load gives
+        // HwSortAsync sets the order that load gives
         [Fact]
         public async Task HardwareIsAddedUpdatedDeletedAndOrdered()
         {

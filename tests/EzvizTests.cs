@@ -8,7 +8,6 @@ namespace RenmeRen.Tests
 {
     public class EzvizTests
     {
-        // J16
         [Fact]
         public async Task LatestVersionOfKnownProduct()
         {
@@ -18,7 +17,6 @@ namespace RenmeRen.Tests
             Assert.Equal(-1, (await AppManageApi.GetLatestVersion("nosuchapp")).result);
         }
 
-        // J17
         [Fact]
         public async Task AccountsAreListedPerGroupAddedAndDeleted()
         {
@@ -33,7 +31,7 @@ namespace RenmeRen.Tests
             Assert.Equal(new[] { "后门" }, (await EzvizApi.GetEzvizAppcountAsync(gid)).data.Select(a => a.alias));
         }
 
-        // J18: the Ezviz platform's token (its key and secret sent as a form) and the cloud's
+        // The Ezviz platform's token (its key and secret sent as a form) and the cloud's
         [Fact]
         public async Task TokensFromEzvizAndTheCloud()
         {

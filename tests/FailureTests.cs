@@ -15,7 +15,7 @@ namespace RenmeRen.Tests
             Assert.NotNull(e);
         }
 
-        // J19: every API class's catch turns a failed call into result -1 with message and e
+        // Every API class's catch turns a failed call into result -1 with message and e
         [Fact]
         public async Task FailedCallsComeBackAsMinusOne()
         {

@@ -7,7 +7,6 @@ namespace RenmeRen.Tests
 {
     public class GroupTests
     {
-        // J6
         [Fact]
         public async Task GroupsAreAddedRenamedAndDeleted()
         {
@@ -21,7 +20,6 @@ namespace RenmeRen.Tests
             Assert.Equal(-1, (await GroupApi.DeleteDeviceAsync(new { gid = home })).result);
         }
 
-        // J7
         [Fact]
         public async Task MembersAreListedAddedRemovedAndMadeOwner()
         {

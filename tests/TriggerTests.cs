@@ -9,7 +9,7 @@ namespace RenmeRen.Tests
 {
     public class TriggerTests
     {
-        // J12: a task's cron, added as AddTask.cron, lists with its text
+        // A task's cron, added as AddTask.cron, lists with its text
         [Fact]
         public async Task TasksAreListedAddedUpdatedAndDeleted()
         {
@@ -26,7 +26,6 @@ namespace RenmeRen.Tests
             Assert.Equal(new[] { evening }, (await TimeApi.GetTimeAsync(gid)).data.Select(t => t.id));
         }
 
-        // J13
         [Fact]
         public async Task TriggersAreListedByDevicesAddedUpdatedAndDeleted()
         {
@@ -47,7 +46,6 @@ namespace RenmeRen.Tests
             Assert.Empty((await TriggerApi.GetTriggerAsync(new List<int> { second })).data);
         }
 
-        // J14
         [Fact]
         public async Task ActionsAreListedAddedUpdatedAndDeleted()
         {

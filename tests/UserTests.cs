@@ -5,7 +5,6 @@ namespace RenmeRen.Tests
 {
     public class UserTests
     {
-        // J1
         [Fact]
         public async Task SmsCodeIsSixDigits()
         {
@@ -14,7 +13,6 @@ namespace RenmeRen.Tests
             Assert.Matches("^[0-9]{6}$", (string)rep.data);
         }
 
-        // J2
         [Fact]
         public async Task SignUpNeedsTheCodeSent()
         {
@@ -26,7 +24,6 @@ namespace RenmeRen.Tests
             Assert.True((await UserApi.SignUp(tel, "pw", code, "张三")).isSuccessful());
         }
 
-        // J3
         [Fact]
         public async Task LoginGivesUserAndToken()
         {
@@ -40,7 +37,6 @@ namespace RenmeRen.Tests
             Assert.Null(rep.data.password);
         }
 
-        // J4
         [Fact]
         public async Task ResetPasswordChangesIt()
         {
